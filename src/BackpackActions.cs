@@ -32,5 +32,6 @@ public class BackpackActions : MonoBehaviour {
         YoungBlood.transform.localScale /= 3;
 		// transform.forward is the z axis, so in 2D this usually gives no x or y velocity.
 		YoungBlood.velocity = transform.forward * speed;
+		changeState();
 	}
 }

@@ -26,14 +26,12 @@ public class game_control : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
-        // This runs one frame after the count matches, and LoadScene fires right away; the
-        // coroutine does not delay it.
+        // This runs one frame after the count matches; www() loads the next scene after its wait.
         if(gameover == true)
         {
             GameObject.FindGameObjectWithTag("Player").GetComponent<PLAYER_ANIM_MOVE>().is_controlled = false;
             GameObject.FindGameObjectWithTag("Player").GetComponent<PLAYER_ANIM_MOVE>().input_rl = 0;
             StartCoroutine(www());
-            SceneManager.LoadScene(LevelTrans);
         }
         if(num_of_rescued_fens == num_of_fens_in_scene)
         {
@@ -53,5 +51,6 @@ public class game_control : MonoBehaviour
     IEnumerator www()
     {
         yield return new WaitForSeconds(5);
+        SceneManager.LoadScene(LevelTrans);
     }
 }
