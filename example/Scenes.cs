@@ -44,6 +44,7 @@ public static class Scenes
         thrower.Spawnpoint = Make("Spawnpoint", 0, 2, parent: player.transform);
         thrower.Spawnee1 = stationary;
         thrower.Spawnee2 = walker;
+        // Tagged inmovable so that a carrying platform moves the player, not the zone apart from it.
         Box(Make("PickUp", 1, 0, "inmovable", parent: player.transform), 2, 2, true).gameObject.AddComponent<pickUpscript>();
         GameObject art = Make("BackpackArt", -0.5f, 0.5f, parent: player.transform);
         art.AddComponent<Animator>();

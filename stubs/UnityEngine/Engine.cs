@@ -9,8 +9,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float step = 0.02f;
-        public static int frame;
+        internal const float step = 0.02f;
+        internal static int frame;
         public static int scene;
         public static readonly List<Action> scenes = new List<Action>();
         public static readonly List<GameObject> objects = new List<GameObject>();
