@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -15,20 +16,23 @@ public static class Program
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null)
         {
+            bool known;
             try
             {
-                if (!Command(line))
-                {
-                    Console.WriteLine("unknown command: " + line);
-                    continue;
-                }
+                known = Command(line);
             }
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
             {
-                Console.WriteLine("unknown command: " + line);
-                continue;
+                known = false;
             }
-            Print();
+            if (known)
+            {
+                Print();
+            }
+            else
+            {
+                Console.WriteLine("unknown command: " + line);
+            }
         }
     }
 
@@ -69,7 +73,7 @@ public static class Program
                 break;
             case "ui":
                 UIELEMENTS ui = Engine.objects.Select(o => o.GetComponent<UIELEMENTS>()).First(u => u != null);
-                var method = typeof(UIELEMENTS).GetMethod(words[1]);
+                MethodInfo method = typeof(UIELEMENTS).GetMethod(words[1]);
                 if (method == null)
                 {
                     return false;

@@ -49,9 +49,10 @@ namespace UnityEngine
             {
                 Call(b, "FixedUpdate");
             }
+            List<Collider2D> colliders = All<Collider2D>();
             foreach (Rigidbody2D r in All<Rigidbody2D>())
             {
-                r.Simulate();
+                r.Simulate(colliders);
             }
             Triggers();
             foreach (MonoBehaviour b in Behaviours())

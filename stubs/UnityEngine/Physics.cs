@@ -27,7 +27,7 @@ namespace UnityEngine
             velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
         }
 
-        internal void Simulate()
+        internal void Simulate(List<Collider2D> colliders)
         {
             velocity.y -= 9.81f * gravityScale * Engine.step;
             Vector3 from = transform.position;
@@ -36,7 +36,7 @@ namespace UnityEngine
             if (velocity.y < 0 && own != null)
             {
                 float half = own.size.y / 2;
-                foreach (Collider2D c in Engine.All<Collider2D>())
+                foreach (Collider2D c in colliders)
                 {
                     Rigidbody2D body = c.attachedRigidbody;
                     float top = c.transform.position.y + c.size.y / 2;
