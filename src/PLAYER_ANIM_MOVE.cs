@@ -8,7 +8,7 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
 	//animation vars---------------------
 	//bools
 	public bool is_controlled;
-	bool iswalking, isducking, jumpup, jumpdown;
+	bool iswalking, isducking, jumpup, jumpdown, jumppressed;
 	//controlls
 	public float input_rl;
 	//object vars----------------------
@@ -56,6 +56,11 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
+        // A press lasts one frame, which may have no physics step, so it is kept for FixedUpdate.
+        if (Input.GetButtonDown("Jump"))
+        {
+            jumppressed = true;
+        }
 		UpdateAnim ();
 	}
 	void FixedUpdate () {
@@ -112,8 +117,9 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
 
     void GetAxes(){
 		input_rl = Input.GetAxis ("Horizontal");
-        // Sets jumpup only for the frame Jump is pressed; jumpState may overwrite it next Update.
-        jumpup = Input.GetButtonDown("Jump");
+        // Sets jumpup only for the step after Jump is pressed; jumpState may overwrite it next Update.
+        jumpup = jumppressed;
+        jumppressed = false;
     }
 	void MovePlayer(){
 		if (input_rl != 0 && grounded) {

@@ -57,9 +57,9 @@ public class buttonScript : MonoBehaviour {
     {
         if (other.tag == "Player" || other.tag == "player_like_object")
         {
-            if (type == 3)
+            if (type == 3 && !state)
             {
-                // Runs every physics step while occupied, so the sound restarts each time.
+                // Runs every physics step while occupied; only the step that turns it on plays.
                 state = true;
                 audioplay();
             }

@@ -37,8 +37,8 @@ public class game_control : MonoBehaviour
         {
             gameover = true;
         }
-        zoom = Input.GetAxis("Vertical");
-        // Vertical axis in -1..1 gives camera size -8..32; at 0.5 it is 22.
+        zoom = Mathf.Max(0, Input.GetAxis("Vertical"));
+        // Vertical axis in 0..1 gives camera size 12..32; at 0.5 it is 22, and down keeps 12.
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().orthographicSize = 12 + zoom * 20;
         
         if (Input.GetKeyDown(KeyCode.Escape))

@@ -50,8 +50,8 @@ public class movingScript02 : MonoBehaviour {
             if (horizontal)
             {
                 // Riders take the platform's speed through velo_move, but only on horizontal
-                // platforms.
-                other.transform.GetComponent<PLAYER_ANIM_MOVE>().velo_move = x;
+                // platforms, and none while it is stopped.
+                other.transform.GetComponent<PLAYER_ANIM_MOVE>().velo_move = butt.GetComponent<buttonScript>().state ? x : 0;
             }
         }
     }

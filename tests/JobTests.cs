@@ -61,7 +61,7 @@ public class JobTests
     {
         GameObject player = Level();
         Animator anim = player.GetComponent<Animator>();
-        Run("jump");
+        Run("jump", "wait 1");
         Assert.InRange(player.GetComponent<Rigidbody2D>().velocity.y, 9.5f, 10);
         Assert.Equal(1, player.GetComponent<AudioSource>().plays);
         Run("wait 15", "jump");
@@ -231,6 +231,8 @@ public class JobTests
         Level();
         Run("zoom 0.5");
         Assert.Equal(22, Of<Camera>("Main Camera").orthographicSize);
+        Run("zoom -1");
+        Assert.Equal(12, Of<Camera>("Main Camera").orthographicSize);
     }
 
     [Fact]
@@ -309,6 +311,9 @@ public class JobTests
     {
         GameObject player = Level();
         GameObject platform = Named("DrivenPlatform");
+        Place(player, 48);
+        Run("wait 5");
+        Assert.Equal(0, player.GetComponent<PLAYER_ANIM_MOVE>().velo_move);
         Place(player, 38);
         Run("wait 1");
         Place(player, 48);

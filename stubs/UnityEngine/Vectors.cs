@@ -53,6 +53,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
+
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
