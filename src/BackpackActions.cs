@@ -28,7 +28,7 @@ public class BackpackActions : MonoBehaviour {
 
 	void Dunk(){
 		Rigidbody2D YoungBlood;
-		YoungBlood = Instantiate (Spawnee, transform.position, transform.rotation) as Rigidbody2D;
+		YoungBlood = Instantiate (Spawnee, transform.position, transform.rotation);
         YoungBlood.transform.localScale /= 3;
 		// transform.forward is the z axis, so in 2D this usually gives no x or y velocity.
 		YoungBlood.velocity = transform.forward * speed;

@@ -78,7 +78,7 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
 		transform.localScale = should_be_scaled;
 	}
 	void jump(float multi){
-		rg.AddRelativeForce(transform.up.normalized * jump_strength * multi, ForceMode2D.Impulse);;
+		rg.AddRelativeForce(transform.up.normalized * jump_strength * multi, ForceMode2D.Impulse);
 	}
 	void jumpState(){
 

@@ -51,11 +51,11 @@ public class SpawThrower : MonoBehaviour {
 	void Dunk(bool stattio){
         if (type == 1)
         {
-            YoungBlood = Instantiate(Spawnee1, Spawnpoint.transform.position, Spawnpoint.transform.rotation) as Rigidbody2D;
+            YoungBlood = Instantiate(Spawnee1, Spawnpoint.transform.position, Spawnpoint.transform.rotation);
         }
         if (type == 2)
         {
-            YoungBlood = Instantiate(Spawnee2, Spawnpoint.transform.position, Spawnpoint.transform.rotation) as Rigidbody2D;
+            YoungBlood = Instantiate(Spawnee2, Spawnpoint.transform.position, Spawnpoint.transform.rotation);
         }
 
         // Stops the thrown creature hitting the thrower at spawn.

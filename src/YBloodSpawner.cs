@@ -15,7 +15,7 @@ public class YBloodSpawner : MonoBehaviour {
         }
         player = GameObject.FindGameObjectWithTag("Player");
 
-        Rigidbody2D Dunny = Instantiate(Spawnee, transform.position, transform.rotation) as Rigidbody2D;
+        Rigidbody2D Dunny = Instantiate(Spawnee, transform.position, transform.rotation);
         // The spawned creature never collides with the player.
         Physics2D.IgnoreCollision(player.transform.GetComponent<Collider2D>(), Dunny.GetComponent<Collider2D>());
         Dunny.GetComponent<PLAYER_ANIM_MOVE>().is_stationary = is_stationary;

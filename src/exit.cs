@@ -72,11 +72,11 @@ public class exit : MonoBehaviour {
         
         if (type == 1)
         {
-            YoungBlood = Instantiate(Spawnee1, transform.position, transform.rotation) as Rigidbody2D;
+            YoungBlood = Instantiate(Spawnee1, transform.position, transform.rotation);
         }
         if (type == 2)
         {
-            YoungBlood = Instantiate(Spawnee2, transform.position, transform.rotation) as Rigidbody2D;
+            YoungBlood = Instantiate(Spawnee2, transform.position, transform.rotation);
         }
 
         Physics2D.IgnoreCollision(YoungBlood.GetComponent<Collider2D>(), GameObject.FindGameObjectWithTag("Player").GetComponent<Collider2D>());
