@@ -82,8 +82,7 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
 	}
 	void jumpState(){
 
-		Vector2 rgv = rg.velocity;
-		if (rgv.y > 0 && !grounded) {
+		if (rg.velocity.y > 0 && !grounded) {
 			jumpup = true; jumpdown = false;
 		} else if (rg.velocity.y < 0 && !grounded) {
             jumpup = false; jumpdown = true;
@@ -143,9 +142,7 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
             
         //прыжок при нажатии клавиши
 
-		bool jkjk = !(jumpdown || jumpup);
-		// jkjk is true only when neither flag is set, so this needs jumpup true.
-		if (jumpup && grounded && !jkjk){
+		if (jumpup && grounded){
 			jump (1);
             As[0].Play();
         }
