@@ -25,7 +25,7 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
     [SerializeField] private LayerMask m_WhatIsGround;
     bool grounded;
     Transform m_GroundCheck;          // A position marking where to check if the player is grounded.
-    GameObject[] uncooltags;
+    GameObject[] player_like_objects;
 
     //для кваканья
     float j_interval;
@@ -41,12 +41,12 @@ public class PLAYER_ANIM_MOVE : MonoBehaviour {
 
         // Random hop delay in FixedUpdate steps, counted by j_iter.
         j_interval = Random.Range(10,100);
-        if (uncooltags == null)
+        if (player_like_objects == null)
         {
-            uncooltags = GameObject.FindGameObjectsWithTag("player_like_object");
+            player_like_objects = GameObject.FindGameObjectsWithTag("player_like_object");
 
         }
-        foreach (GameObject o in uncooltags)
+        foreach (GameObject o in player_like_objects)
         {
             // Creatures never collide with the player or with each other; only objects present at
             // Start are included.

@@ -48,7 +48,7 @@ public class SpawThrower : MonoBehaviour {
 		empty = !empty;
 	}
 
-	void Dunk(bool stattio){
+	void Dunk(bool stationary){
         if (type == 1)
         {
             YoungBlood = Instantiate(Spawnee1, Spawnpoint.transform.position, Spawnpoint.transform.rotation);
@@ -63,7 +63,7 @@ public class SpawThrower : MonoBehaviour {
         vx = rg.velocity.x;
 
         YoungBlood.AddRelativeForce(transform.up.normalized * strength, ForceMode2D.Impulse);
-        YoungBlood.GetComponent<PLAYER_ANIM_MOVE>().is_stationary = stattio;
+        YoungBlood.GetComponent<PLAYER_ANIM_MOVE>().is_stationary = stationary;
         // The creature walks in the direction the player was moving; if vx is 0 its input_rl stays
         // as spawned.
         if (vx > 0)

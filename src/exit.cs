@@ -67,7 +67,7 @@ public class exit : MonoBehaviour {
     /// Spawns a creature at the exit with no push (force times zero) and ignoring player and exit
     /// colliders. Type must be 1 or 2, or YoungBlood keeps its previous value.
     /// </summary>
-    void Dunk(bool stattio)
+    void Dunk(bool stationary)
     {
         
         if (type == 1)
@@ -82,7 +82,7 @@ public class exit : MonoBehaviour {
         Physics2D.IgnoreCollision(YoungBlood.GetComponent<Collider2D>(), GameObject.FindGameObjectWithTag("Player").GetComponent<Collider2D>());
         Physics2D.IgnoreCollision(YoungBlood.GetComponent<Collider2D>(), transform.GetComponent<Collider2D>());
         YoungBlood.AddRelativeForce(transform.up.normalized * 0, ForceMode2D.Impulse);
-        YoungBlood.GetComponent<PLAYER_ANIM_MOVE>().is_stationary = stattio;
+        YoungBlood.GetComponent<PLAYER_ANIM_MOVE>().is_stationary = stationary;
 
     }
 }

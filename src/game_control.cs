@@ -26,12 +26,12 @@ public class game_control : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
-        // This runs one frame after the count matches; www() loads the next scene after its wait.
+        // This runs one frame after the count matches; waitAndLoad() loads the next scene after its wait.
         if(gameover == true)
         {
             GameObject.FindGameObjectWithTag("Player").GetComponent<PLAYER_ANIM_MOVE>().is_controlled = false;
             GameObject.FindGameObjectWithTag("Player").GetComponent<PLAYER_ANIM_MOVE>().input_rl = 0;
-            StartCoroutine(www());
+            StartCoroutine(waitAndLoad());
         }
         if(num_of_rescued_fens == num_of_fens_in_scene)
         {
@@ -48,7 +48,7 @@ public class game_control : MonoBehaviour
         }
     }
 
-    IEnumerator www()
+    IEnumerator waitAndLoad()
     {
         yield return new WaitForSeconds(5);
         SceneManager.LoadScene(LevelTrans);

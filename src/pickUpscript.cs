@@ -5,18 +5,18 @@ using System.Collections.Generic;
 /// Pickup zone on the player: Fire2 takes the first creature in range while the backpack is empty.
 /// </summary>
 public class pickUpscript : MonoBehaviour {
-    bool sp;
+    bool emptyatstart;
     List<Collider2D> FEN;
     // Use this for initialization
     void Start () {
         // Read only once at Start, so pickups also need the backpack to have been empty then.
-        sp = transform.GetComponentInParent<SpawThrower>().empty;
+        emptyatstart = transform.GetComponentInParent<SpawThrower>().empty;
         FEN = new List<Collider2D>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (FEN.Count > 0 && Input.GetAxis("Fire2") > 0 && transform.GetComponentInParent<SpawThrower>().empty && sp)
+        if (FEN.Count > 0 && Input.GetAxis("Fire2") > 0 && transform.GetComponentInParent<SpawThrower>().empty && emptyatstart)
         {
             // Destroy is deferred to the end of the frame, so FEN[0] can still be read below.
             Destroy(FEN[0].gameObject);
