@@ -1,12 +1,12 @@
-// One test for each job of ../shared/jobs.md through the scenes the start builds, then the rules
-// and branches they rest on.
+// One test for each thing the game does, through the scenes the start builds, then the rules and
+// branches they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
-    static JobTests()
+    static GameTests()
     {
         Scenes.Register();
     }
