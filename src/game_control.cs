@@ -26,7 +26,8 @@ public class game_control : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
-        // This runs one frame after the count matches; waitAndLoad() loads the next scene after its wait.
+        // This runs one frame after the count matches; waitAndLoad() loads the next scene after its
+        // wait.
         if(gameover == true)
         {
             GameObject.FindGameObjectWithTag("Player").GetComponent<PLAYER_ANIM_MOVE>().is_controlled = false;
